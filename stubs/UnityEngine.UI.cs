@@ -1,0 +1,7 @@
+// The Unity engine's UI image, a plain stand-in.
+namespace UnityEngine.UI;
+
+public class Image : Component
+{
+    public Color color;
+}
