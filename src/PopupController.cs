@@ -67,7 +67,7 @@ public class PopupController : MonoBehaviour
         // BLACKING OUT SCREEN
 
         // wait for screen to black out
-        yield return StartCoroutine(colourFader.FadeInColour());
+        yield return colourFader.FadeInColour();
 
         // move the popup out of the scene
         transform.position = popupOffScreen;
@@ -93,7 +93,7 @@ public class PopupController : MonoBehaviour
         // UNFADING SCREEN 
 
         // fade screen in from black
-        yield return StartCoroutine(colourFader.FadeOutColour());
+        yield return colourFader.FadeOutColour();
     }
 
     // same method as above but for the exit popup - open pop-up instead
@@ -123,7 +123,7 @@ public class PopupController : MonoBehaviour
         // BLACKING OUT SCREEN
 
         // wait for screen to black out
-        yield return StartCoroutine(colourFader.FadeInColour());
+        yield return colourFader.FadeInColour();
 
         // moving popup on screen
         transform.position = popupOnScreen;
@@ -140,14 +140,14 @@ public class PopupController : MonoBehaviour
         // UNFADING SCREEN 
 
         // fade screen in from black
-        yield return StartCoroutine(colourFader.FadeOutColour());
+        yield return colourFader.FadeOutColour();
     }
 
     //  method runs when user has decided to remain in the app (no to exit application)
     private IEnumerator CancelExitFade()
     {
         // Fading in
-        yield return StartCoroutine(colourFader.FadeInColour());
+        yield return colourFader.FadeInColour();
 
         // moving off screen
         transform.position = popupOffScreen;
@@ -156,6 +156,6 @@ public class PopupController : MonoBehaviour
         uiCanvas.gameObject.SetActive(true);
 
         // Fading out...
-        yield return StartCoroutine(colourFader.FadeOutColour());
+        yield return colourFader.FadeOutColour();
     }
 }

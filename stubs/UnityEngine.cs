@@ -46,16 +46,15 @@ public class Coroutine
 {
     internal IEnumerator routine;
     internal string name;
-    internal bool done;
 
-    // waits while the coroutine it yielded runs
-    internal Coroutine Step()
+    // a routine it yields runs within it at once, and it goes on when that one ends
+    internal static bool Step(IEnumerator routine)
     {
-        if (routine.Current is not Coroutine { done: false })
+        if (routine.Current is IEnumerator nested && Step(nested))
         {
-            done = !routine.MoveNext();
+            return true;
         }
-        return this;
+        return routine.MoveNext() && (routine.Current is not IEnumerator || Step(routine));
     }
 }
 
@@ -139,21 +138,19 @@ public class MonoBehaviour : Component
                 behaviour.Call("Start");
             }
             behaviour.Call("Update");
-            behaviour.running.ToList().ForEach(coroutine => coroutine.Step());
+            behaviour.running.ToList().ForEach(coroutine => Coroutine.Step(coroutine.routine));
         }
     }
 
-    public Coroutine StartCoroutine(string methodName) => Run(new() { routine = (IEnumerator)Call(methodName), name = methodName });
-
-    public Coroutine StartCoroutine(IEnumerator routine) => Run(new() { routine = routine });
+    public Coroutine StartCoroutine(string methodName)
+    {
+        Coroutine coroutine = new() { routine = (IEnumerator)Call(methodName), name = methodName };
+        running.Add(coroutine);
+        Coroutine.Step(coroutine.routine);
+        return coroutine;
+    }
 
     public void StopCoroutine(string methodName) => running.RemoveAll(coroutine => coroutine.name == methodName);
 
     private object Call(string method) => GetType().GetMethod(method, Instance | Public | NonPublic)?.Invoke(this, null);
-
-    private Coroutine Run(Coroutine coroutine)
-    {
-        running.Add(coroutine);
-        return coroutine.Step();
-    }
 }
